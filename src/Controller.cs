@@ -36,7 +36,7 @@ namespace OBNELIN.SPICE1
       /// </summary>
       private static object theDoor = new object();
       /// <summary>
-      /// -1 means this instance has no initialized card. Every locked method except Initialize
+      /// -1 means this instance has no initialized card. Every locked method except Initialize and Shutdown
       /// throws InvalidOperationException while the field holds -1.
       /// </summary>
       private int _CardNumber = -1;
@@ -87,8 +87,8 @@ namespace OBNELIN.SPICE1
       public void Shutdown() {
          lock (theDoor) {
             // initialization necessity check 
-            setActiveCard();
             if (_CardNumber != -1) {              
+               setActiveCard();
                // The return value of the removal is not checked. The fields below are reset
                // whatever the library reports.
                Api.Remove_Scan_Card_Ex(Convert.ToUInt16(_CardNumber));
@@ -101,8 +101,7 @@ namespace OBNELIN.SPICE1
       }
 
       /// <summary>
-      /// Dispose only forwards to Shutdown, so it has the same rule: a second call throws
-      /// InvalidOperationException.
+      /// Dispose only forwards to Shutdown, so it has the same rule: without a card it does nothing.
       /// </summary>
       public void Dispose() {
          this.Shutdown();
@@ -765,10 +764,10 @@ namespace OBNELIN.SPICE1
             // The native call returns the Z limits as floats. They are widened into the double out
             // parameters below.
             float fminZ, fmaxZ;
-            // The native parameter order is fminZ before fmaxZ. This differs from
-            // Set_FocusShifterParameters, which takes maxZ before minZ.
+            // The native parameter order is fmaxZ before fminZ, the same as
+            // Set_FocusShifterParameters.
             var result = Api.Get_FocusShifterParameters(out gainX, out gainY, out factorA,
-                                             out factorB, out factorC, out fminZ, out fmaxZ, out jumpDelay);
+                                             out factorB, out factorC, out fmaxZ, out fminZ, out jumpDelay);
             if (!result) {
                throwError("Get_FocusShifterParameters");
             }
@@ -2383,10 +2382,11 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            // Both time and cardNumber go through Convert.ToUInt16, which throws OverflowException
+            // time goes through Convert.ToInt16 and reaches the library as its 16-bit two's
+            // complement. cardNumber goes through Convert.ToUInt16, which throws OverflowException
             // for any negative value. The card number is passed to the library, while this
             // instance's card is still the one selected first.
-            bool result = Api.Set_Lag_Time(Convert.ToUInt16(time), Convert.ToUInt16(cardNumber));
+            bool result = Api.Set_Lag_Time(unchecked((UInt16)Convert.ToInt16(time)), Convert.ToUInt16(cardNumber));
             if (! result) {
                throwError("Set_Lag_Time");
             }
