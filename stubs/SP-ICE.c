@@ -203,8 +203,8 @@ int Load_Corr_N(const char *name, int head) { return load_corr(name); }
 int Load_Corr_N_Ex(const char *name, int head) { return load_corr(name); }
 int Load_Var_Poly_Delay_Table(const char *name) { return file(name); }
 int Make_Boot_Program(const char *name) { return file(name); }
-int Copy_File_To_Target_Disk(const char *path) { if (!file(path)) return 0; mkdir("target-disk", 0777); return copy(path, disk(path)); }
-int Copy_File_From_Target_Disk(const char *path) { return file(disk(path)) && copy(disk(path), path); }
+int Copy_File_To_Target_Disk(const char *path) { return ok() && (mkdir("target-disk", 0777), copy(path, disk(path))); }
+int Copy_File_From_Target_Disk(const char *path) { return ok() && copy(disk(path), path); }
 int Delete_File_On_Target_Disk(const char *path) { return file(disk(path)) && (remove(disk(path)) == 0 || fail(E_FILE)); }
 int Load_Corr_File_From_Target_Disk(const char *name) { return load_corr(disk(name)); }
 
@@ -225,8 +225,8 @@ int Load_FocusShifterParameters(const char *name) {
    float zmax, zmin;
    int jump_delay, n;
    FILE *f;
-   if (!file(name)) return 0;
-   f = fopen(name, "r");
+   if (!ok()) return 0;
+   if (!(f = fopen(name, "r"))) return fail(E_FILE);
    n = fscanf(f, "%lf %lf %lf %lf %lf %f %f %d", &v[0], &v[1], &v[2], &v[3], &v[4], &zmax, &zmin, &jump_delay);
    fclose(f);
    return n == 8 ? Set_FocusShifterParameters(v[0], v[1], v[2], v[3], v[4], zmax, zmin, jump_delay) : fail(E_RANGE);
