@@ -1209,7 +1209,7 @@ namespace OBNELIN.SPICE1
         /// GetAutoCalibrationError.
         /// </summary>
         [DllImport("SP-ICE.dll")]
-        public static extern bool GetAutoCalibrationError(String szErrorInfo);
+        public static extern bool GetAutoCalibrationError(System.Text.StringBuilder szErrorInfo);
 
         /// <summary>
         /// GetAutoCalibrationErrorID.

@@ -6,10 +6,10 @@ namespace OBNELIN.SPICE1
     /// </summary>
     public enum TimerUnitSelector
     {
-        ID1_1 = 0x0000, 
-        ID1_2 = 0x0001, 
-        ID1_4 = 0x0002, 
-        ID1_8 = 0x0003, 
+        ID1_1 = 0x0003, 
+        ID1_2 = 0x0002, 
+        ID1_4 = 0x0001, 
+        ID1_8 = 0x0000, 
         ALL1_1 = 0xFFFF, 
         ALL1_2 = 0xAAAA, 
         ALL1_4 = 0x5555, 

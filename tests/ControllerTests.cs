@@ -84,6 +84,7 @@ namespace OBNELIN.SPICE1.Tests
             controller.SetMarkShift(10);
             controller.SetYAGParameter(2);
             controller.SetLMTimerUnit(TimerUnitSelector.LM1_2);
+            Assert.Equal(TimerUnitSelector.ALL1_2, (TimerUnitSelector)((int)TimerUnitSelector.ID1_2 * 0x5555));
             controller.SetStartList1();
             controller.SetDelays(10, 100, 100, 50, 120, 130, 100, 50, 20);
             controller.SetDelays1_2(10, 100);
