@@ -10,7 +10,7 @@ namespace OBNELIN.SPICE1
     {
         PC0 = 0x0001, 
         StartMark = PC0, 
-        PCI = 0x0002, 
+        PC1 = 0x0002, 
         PC2 = 0x0004, 
         PC3 = 0x0008, 
         StopMark = PC3, 
