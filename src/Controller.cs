@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using OBNELIN.SPICE1;
 
 namespace OBNELIN.SPICE1
 {
@@ -369,7 +367,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            bool result = Api.Set_Gain_X(Convert.ToDouble(gainX));
+            bool result = Api.Set_Gain_X(gainX);
             if (!result) {
                throwError("Set_Gain_X");
             }
@@ -384,7 +382,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            bool result = Api.Set_Gain_X_N(Convert.ToDouble(gainX), headNumber);
+            bool result = Api.Set_Gain_X_N(gainX, headNumber);
             if (! result) {
                throwError("Set_Gain_X_N");
             }
@@ -399,7 +397,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            bool result = Api.Set_Gain_Y(Convert.ToDouble(gainY));
+            bool result = Api.Set_Gain_Y(gainY);
             if (! result) {
                throwError("Set_Gain_Y");
             }
@@ -414,7 +412,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            bool result = Api.Set_Gain_Y_N(Convert.ToDouble(gain), headNumber);
+            bool result = Api.Set_Gain_Y_N(gain, headNumber);
             if (!result) {
                throwError("Set_Gain_Y_N");
             }
@@ -503,7 +501,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            bool result = Api.Set_Jump_Speed(Convert.ToDouble(jumpSpeed));
+            bool result = Api.Set_Jump_Speed(jumpSpeed);
             if (!result) {
                throwError("Set_Jump_Speed");
             }
@@ -538,7 +536,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            bool result = Api.Set_Mark_Speed(Convert.ToDouble(markSpeed));
+            bool result = Api.Set_Mark_Speed(markSpeed);
             if (!result) {
                throwError("Set_Mark_Speed");
             }
@@ -660,7 +658,7 @@ namespace OBNELIN.SPICE1
                throwError("Test_Read_Port");
             }
 
-            return Convert.ToInt32(value);
+            return value;
          }
       }
 
@@ -882,9 +880,8 @@ namespace OBNELIN.SPICE1
       }
 
       public static int GetDLLVersion() {
-         // The result must fit in 16 unsigned bits, or OverflowException is thrown. This method is
-         // static, so it needs no initialized card and takes no lock.
-         return Convert.ToUInt16(Api.Get_DLL_Version());
+         // This method is static, so it needs no initialized card and takes no lock.
+         return Api.Get_DLL_Version();
       }
 
       public int GetVersion() {
@@ -892,9 +889,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            // The version is narrowed to 16 unsigned bits. Convert.ToUInt16 throws if the library
-            // returns a value outside that range.
-            int version = Convert.ToUInt16(Api.Get_Version());
+            int version = Api.Get_Version();
             return version;
          }
       }
@@ -907,8 +902,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            // The same 16-bit range rule as GetVersion applies here.
-            int version = Convert.ToUInt16(Api.Get_SPC1_Version());
+            int version = Api.Get_SPC1_Version();
             return version;
          }
       }
@@ -2122,16 +2116,10 @@ namespace OBNELIN.SPICE1
          lock (theDoor) {
             // setting global variables if not yet done  
             setActiveCard();
-            int bufferXValue, bufferYValue, bufferZValue;
             // Every packet and the channel are narrowed to 16 unsigned bits before the call. The
             // native call fills the three answer buffers as ints.
             bool result = Api.XY2100Enh_Transceive(Convert.ToUInt16(headNumber), Convert.ToUInt16(channelSelect), Convert.ToUInt16(commandPacketX), Convert.ToUInt16(commandPacketY), Convert.ToUInt16(commandPacketZ),
-               out bufferXValue, out bufferYValue, out bufferZValue);
-            // The buffers are copied to the out parameters before the result check. On failure the
-            // exception still ends the method.
-            bufferX = Convert.ToInt32(bufferXValue);
-            bufferY = Convert.ToInt32(bufferYValue);
-            bufferZ = Convert.ToInt32(bufferZValue);
+               out bufferX, out bufferY, out bufferZ);
             if (! result) {
                throwError("XY2100Enh_Transceive");
             }
