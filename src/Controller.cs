@@ -169,8 +169,7 @@ namespace OBNELIN.SPICE1
 
             // The head number must fit in 16 unsigned bits, or Convert.ToUInt16 throws
             // OverflowException.
-            bool result = Api.Is_Allowed_To_Use(Convert.ToUInt16(headNumber), appName, ifNoneThanAny);
-            return result;
+            return Api.Is_Allowed_To_Use(Convert.ToUInt16(headNumber), appName, ifNoneThanAny);
          }
       }
 
@@ -597,8 +596,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            Double jumpSpeed = Api.Get_Jump_Speed();
-            return jumpSpeed;
+            return Api.Get_Jump_Speed();
          }
       }
 
@@ -608,8 +606,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            Double markSpeed = Api.Get_Mark_Speed();
-            return markSpeed;
+            return Api.Get_Mark_Speed();
          }
       }
 
@@ -650,9 +647,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            UInt16 value = 0;
-            // This is the same pattern as ReadPort, except that the value starts at 0 before the
-            // call.
+            UInt16 value;
             bool result = Api.Test_Read_Port(Convert.ToUInt16(addressOffset), out value);
             if (!result) {
                throwError("Test_Read_Port");
@@ -683,8 +678,7 @@ namespace OBNELIN.SPICE1
             IntPtr ptr = Api.Corr_File_Name(cardNumber);
             // The ANSI text is copied into a managed string, and the native pointer is not
             // released here.
-            String fullPathCorrectionFilename = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(ptr);
-            return fullPathCorrectionFilename;
+            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi(ptr);
          }
       }
 
@@ -874,8 +868,7 @@ namespace OBNELIN.SPICE1
             setActiveCard();
 
             // The count comes straight from the native call with no error check.
-            Int32 counts = Api.Get_Counts();
-            return counts;
+            return Api.Get_Counts();
          }
       }
 
@@ -889,8 +882,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            int version = Api.Get_Version();
-            return version;
+            return Api.Get_Version();
          }
       }
 
@@ -902,8 +894,7 @@ namespace OBNELIN.SPICE1
             // setting global variables if not yet done  
             setActiveCard();
 
-            int version = Api.Get_SPC1_Version();
-            return version;
+            return Api.Get_SPC1_Version();
          }
       }
 
@@ -1002,8 +993,7 @@ namespace OBNELIN.SPICE1
             setActiveCard();
 
             // The status comes straight from the native call with no error check.
-            Int32 value = Api.Read_Status();
-            return value;
+            return Api.Read_Status();
          }
       }
 
@@ -1326,8 +1316,7 @@ namespace OBNELIN.SPICE1
             setActiveCard();
 
             // The status comes straight from the native call with no error check.
-            Int32 status = Api.Get_System_Status();
-            return status;
+            return Api.Get_System_Status();
          }
       }
 
@@ -1355,8 +1344,7 @@ namespace OBNELIN.SPICE1
             setActiveCard();
 
             // The identifier is widened to int with no error check.
-            int identEx = Convert.ToInt32(Api.Get_Ident_Ex());
-            return identEx;
+            return Convert.ToInt32(Api.Get_Ident_Ex());
          }
       }
 
@@ -1486,8 +1474,7 @@ namespace OBNELIN.SPICE1
             setActiveCard();
 
             // The mask is returned without an error check. Bit i set means head i is masked.
-            int headMask = Api.Get_Head_Mask();
-            return headMask;
+            return Api.Get_Head_Mask();
          }
       }
 
