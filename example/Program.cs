@@ -1,5 +1,4 @@
 using System;
-using OBNELIN.SPICE1;
 
 namespace OBNELIN.SPICE1.Example
 {

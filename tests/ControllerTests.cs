@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using OBNELIN.SPICE1;
 using Xunit;
 
 // Controller and the card stand-in hold process-wide state, so the tests run one at a time.

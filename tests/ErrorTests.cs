@@ -1,5 +1,4 @@
 using System;
-using OBNELIN.SPICE1;
 using Xunit;
 
 namespace OBNELIN.SPICE1.Tests
